@@ -47,13 +47,14 @@ namespace DRARALOR.Windows.Forms{
 
             decimal ParseDecimal(string s)
             {
-                // Text that fails to parse counts as zero instead of throwing.
+                // Once the column is known to be decimal, text that fails to parse counts as zero
+                // instead of throwing; the first comparison throws so another type is tried.
                 decimal d = new decimal(0);
                 try
                 {
                     d = decimal.Parse(s);
                 }
-                catch { }
+                catch { if (lastSortType == TypeCode.DBNull) throw; }
                 return d;
             }
             int compareDecimal(string d1, string d2)
@@ -80,8 +81,9 @@ namespace DRARALOR.Windows.Forms{
                 {
                     try
                     {
+                        int res = compareDecimal(X1, Y1);
                         lastSortType = TypeCode.Decimal;
-                        return compareDecimal(X1, Y1);
+                        return res;
                     }
                     catch
                     {
