@@ -53,7 +53,8 @@ namespace PDA_bralenex.Controls
 				}
 				catch
 				{
-					
+					// The first comparison throws, so another type is tried.
+					if (lastSortType == System.TypeCode.DBNull) throw;
 				}
 				return d;
 			}
@@ -61,7 +62,7 @@ namespace PDA_bralenex.Controls
 			private int compareDecimal(string d1, string d2)
 			{
 				string _d1 = (d1.EndsWith("€")) ?d1.Remove(d1.Length - 2, 2) : d1;
-				string _d2 = (d1.EndsWith("€")) ? d2.Remove(d2.Length - 2, 2): d2;
+				string _d2 = (d2.EndsWith("€")) ? d2.Remove(d2.Length - 2, 2): d2;
 
 				decimal d11 = ParseDecimal(_d1);
 				decimal d22 = ParseDecimal(_d2);
@@ -84,8 +85,9 @@ namespace PDA_bralenex.Controls
 
 					try
 					{
+						int res = compareDecimal(textx, texty);
 						lastSortType = System.TypeCode.Decimal;
-						return compareDecimal(textx, texty);
+						return res;
 					}
 					catch
 					{

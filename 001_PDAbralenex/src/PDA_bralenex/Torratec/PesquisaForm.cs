@@ -822,6 +822,7 @@ namespace PDA_bralenex.Torratec
             // 
             // menuItem1
             // 
+            this.menuItem1.Enabled = false;
             this.menuItem1.Text = "Detalhes...";
             this.menuItem1.Click += new System.EventHandler(this.menuItemDetalhes_Click);
             // 
