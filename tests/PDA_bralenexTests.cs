@@ -160,6 +160,41 @@ namespace Tests
             Assert.Equal(altura, painel.Height);
         }
 
+        // Clicks an item of the search window's own menu; returns the window of type T then open, if any.
+        static T AbrirPeloMenu<T>(string item) where T : Form
+        {
+            ComDados();
+            PesquisaForm pf = new PesquisaForm();
+            pf.Show();
+            Campo<MenuItem>(pf, item).PerformClick();
+            return Application.OpenForms.OfType<T>().SingleOrDefault();
+        }
+
+        [Fact]
+        public void MenuAcerca_ShowsNameAndVersion_OKCloses()
+        {
+            AboutForm acerca = AbrirPeloMenu<AboutForm>("menuItem3");
+            Assert.Equal("Guia dos Genéricos", Campo<Label>(acerca, "labelNome").Text);
+            Assert.Equal("Versão " + typeof(AboutForm).Assembly.GetName().Version, Campo<Label>(acerca, "labelVersao").Text);
+            Campo<MenuItem>(acerca, "menuItemOK").PerformClick();
+            Assert.True(acerca.IsDisposed);
+        }
+
+        [Fact]
+        public void MenuAjuda_ShowsHelp_VoltarCloses()
+        {
+            PDA_bralenex.GUI.AjudaForm ajuda = AbrirPeloMenu<PDA_bralenex.GUI.AjudaForm>("menuItemAjuda");
+            Assert.StartsWith("Pesquisar:", Campo<TextBox>(ajuda, "textBoxAjuda").Text);
+            Campo<MenuItem>(ajuda, "menuItemVoltar").PerformClick();
+            Assert.True(ajuda.IsDisposed);
+        }
+
+        [Fact]
+        public void MenuSair_ClosesTheSearchWindow()
+        {
+            Assert.Null(AbrirPeloMenu<PesquisaForm>("menuItem7"));
+        }
+
         [Fact]
         public void LerCSVUpdate_DeletesInsertsAndUpdatesPrices()
         {
