@@ -6,107 +6,84 @@ namespace PDA_bralenex.Properties {
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     internal class Resources {
         
-        private static global::System.Resources.ResourceManager resourceMan;
-        
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
-        internal Resources() {
-        }
-        
         /// <summary>
-        ///   Gera a instância do ResourceManager armazenada em cache, usada por essa classe.
+        ///   O ResourceManager dos recursos desta classe.
         /// </summary>
-        internal static global::System.Resources.ResourceManager ResourceManager {
-            get {
-                if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("PDA_bralenex.Properties.Resources", typeof(Resources).Assembly);
-                    resourceMan = temp;
-                }
-                return resourceMan;
-            }
-        }
+        internal static readonly global::System.Resources.ResourceManager ResourceManager =
+            new global::System.Resources.ResourceManager("PDA_bralenex.Properties.Resources", typeof(Resources).Assembly);
         
-        internal static global::System.Globalization.CultureInfo Culture {
-            get {
-                return resourceCulture;
-            }
-            set {
-                resourceCulture = value;
-            }
-        }
-
         internal static string NOME_APLICACAO {
             get {
-                return ResourceManager.GetString("NOME_APLICACAO", resourceCulture);
+                return ResourceManager.GetString("NOME_APLICACAO");
             }
         }
 
         internal static string ERRO_INSTALL_SQL {
             get {
-                return ResourceManager.GetString("ERRO_INSTALL_SQL", resourceCulture);
+                return ResourceManager.GetString("ERRO_INSTALL_SQL");
             }
         }
 
         internal static string NOVA_VERSAO_BD {
             get {
-                return ResourceManager.GetString("NOVA_VERSAO_BD", resourceCulture);
+                return ResourceManager.GetString("NOVA_VERSAO_BD");
             }
         }
 
         internal static string NOVA_VERSAO_BD_DONE {
             get {
-                return ResourceManager.GetString("NOVA_VERSAO_BD_DONE", resourceCulture);
+                return ResourceManager.GetString("NOVA_VERSAO_BD_DONE");
             }
         }
 
         internal static string IGUAL_VERSAO_BD {
             get {
-                return ResourceManager.GetString("IGUAL_VERSAO_BD", resourceCulture);
+                return ResourceManager.GetString("IGUAL_VERSAO_BD");
             }
         }
 
         internal static string ERRO_SERVIDOR {
             get {
-                return ResourceManager.GetString("ERRO_SERVIDOR", resourceCulture);
+                return ResourceManager.GetString("ERRO_SERVIDOR");
             }
         }
 
         internal static string NOVA_VERSAO_SOFT {
             get {
-                return ResourceManager.GetString("NOVA_VERSAO_SOFT", resourceCulture);
+                return ResourceManager.GetString("NOVA_VERSAO_SOFT");
             }
         }
 
         internal static string IGUAL_VERSAO_SOFT {
             get {
-                return ResourceManager.GetString("IGUAL_VERSAO_SOFT", resourceCulture);
+                return ResourceManager.GetString("IGUAL_VERSAO_SOFT");
             }
         }
 
         internal static System.Drawing.Bitmap imgUp {
             get {
-                object obj = ResourceManager.GetObject("imgUp", resourceCulture);
+                object obj = ResourceManager.GetObject("imgUp");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap imgDown {
             get {
-                object obj = ResourceManager.GetObject("imgDown", resourceCulture);
+                object obj = ResourceManager.GetObject("imgDown");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap down {
             get {
-                object obj = ResourceManager.GetObject("down", resourceCulture);
+                object obj = ResourceManager.GetObject("down");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
 
         internal static System.Drawing.Bitmap up {
             get {
-                object obj = ResourceManager.GetObject("up", resourceCulture);
+                object obj = ResourceManager.GetObject("up");
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
