@@ -24,23 +24,29 @@ namespace PDA_bralenex.AcessoDados
 		{
 			StreamReader reader = new StreamReader(file, Encoding.Default);
 			string line = string.Empty;
-			while ((line= reader.ReadLine()) != null)
+			try
 			{
-				ConsoleApplication1.LinhaDados ld = new ConsoleApplication1.LinhaDados(line, true);
-				switch (ld.Codigo)
+				while ((line= reader.ReadLine()) != null)
 				{
-					case 'D':
-						sbd.Apagar(ld.getID())   ;
-						break;
-                    case 'I':
-						sbd.inserir(ld);
-						break;
-					case 'U':
-						sbd.actualizar(ld);
-						break;
+					ConsoleApplication1.LinhaDados ld = new ConsoleApplication1.LinhaDados(line, true);
+					switch (ld.Codigo)
+					{
+						case 'D':
+							sbd.Apagar(ld.getID())   ;
+							break;
+						case 'I':
+							sbd.inserir(ld);
+							break;
+						case 'U':
+							sbd.actualizar(ld);
+							break;
+					}
 				}
 			}
-			reader.Close();
+			finally
+			{
+				reader.Close();
+			}
 		}
 
 		private string url = "http://updates.example/Guia/sync.aspx";
@@ -116,6 +122,7 @@ namespace PDA_bralenex.AcessoDados
 			
 			if (NDV == null)
 			{
+				res.Close();
 				return;
 			}
 			Stream stream = res.GetResponseStream();
@@ -138,7 +145,7 @@ namespace PDA_bralenex.AcessoDados
 
 			res.Close();
 
-			string content = System.Text.Encoding.ASCII.GetString(
+			string content = Encoding.Default.GetString(
 				ms.GetBuffer(), 0, (int)ms.Length);
 
 			
