@@ -63,33 +63,33 @@ namespace PDA_bralenex.Torratec
 
         private void firstLoadBD(ProgressBar pb)
         {
-            _listaGF = _servicoBD.ler_GF(lerValor("SUBGRUPO FARMACOTERAPÊUTICO"), lerValor("DCI/GENÉRICO"), lerValor("FORMA FARMACÊUTICA"), lerValor("DOSAGEM"));
+            _listaGF = _servicoBD.ler_GF(Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS);
             _listaGF.Sort();
             if (pb != null)
             {
                 pb.Value = 20;
             }
 
-            _listaSGF = _servicoBD.ler_SGF(lerValor("GRUPO FARMACOTERAPÊUTICO"), lerValor("DCI/GENÉRICO"), lerValor("FORMA FARMACÊUTICA"), lerValor("DOSAGEM"));
+            _listaSGF = _servicoBD.ler_SGF(Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS);
             _listaSGF.Sort();
             if (pb != null)
             {
                 pb.Value = 40;
             }
 
-            _listaDCI = _servicoBD.ler_DCI(lerValor("GRUPO FARMACOTERAPÊUTICO"), lerValor("SUBGRUPO FARMACOTERAPÊUTICO"), lerValor("FORMA FARMACÊUTICA"), lerValor("DOSAGEM"));
+            _listaDCI = _servicoBD.ler_DCI(Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS);
             _listaDCI.Sort();
             if (pb != null)
             {
                 pb.Value = 60;
             }
-            _listaD = _servicoBD.ler_D(lerValor("GRUPO FARMACOTERAPÊUTICO"), lerValor("SUBGRUPO FARMACOTERAPÊUTICO"), lerValor("DCI/GENÉRICO"), lerValor("FORMA FARMACÊUTICA"));
+            _listaD = _servicoBD.ler_D(Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS);
             _listaD.Sort();
             if (pb != null)
             {
                 pb.Value = 80;
             }
-            _listaFF = _servicoBD.ler_FF(lerValor("GRUPO FARMACOTERAPÊUTICO"), lerValor("SUBGRUPO FARMACOTERAPÊUTICO"), lerValor("DCI/GENÉRICO"), lerValor("DOSAGEM"));
+            _listaFF = _servicoBD.ler_FF(Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS, Dados.PESQUISA_TODOS);
             _listaFF.Sort();
             if (pb != null)
             {
@@ -120,6 +120,7 @@ namespace PDA_bralenex.Torratec
                     Application.Exit();
                     return;
                 }
+                throw;
             }
 
             firstLoadBD(_ecraInicial.progressBar1);
@@ -453,7 +454,7 @@ namespace PDA_bralenex.Torratec
                                 PDA_bralenex.Properties.Resources.NOME_APLICACAO, MessageBoxButtons.OK, MessageBoxIcon.Asterisk,
                                 MessageBoxDefaultButton.Button1);
                             firstLoadBD(null);
-                            lerTudo();
+                            preencherCamposPesquisa(null);
                         }
                     } else
                         MessageBox.Show(PDA_bralenex.Properties.Resources.IGUAL_VERSAO_BD,
