@@ -50,12 +50,11 @@ namespace PDA_bralenex.Torratec
 
 			Graphics gr = e.Graphics;
 
-			Font fontstyle = new Font(FontFamily.GenericMonospace, 10, FontStyle.Regular);
-			SolidBrush brush = new SolidBrush(this.ForeColor);
-			gr.DrawString(this.Text, this.Font, brush,
-				ClientRectangle, getAlign());
-
-			gr.Dispose();
+			using (Font fontstyle = new Font(FontFamily.GenericMonospace, 10, FontStyle.Regular))
+			using (SolidBrush brush = new SolidBrush(this.ForeColor))
+			using (StringFormat align = getAlign())
+				gr.DrawString(this.Text, this.Font, brush,
+					ClientRectangle, align);
 		}
 	}
 }
