@@ -62,8 +62,7 @@ namespace PDA_bralenex.Controls
         const uint LVM_FIRST = 0x1000;
         const uint LVM_GETHEADER = 0x101F;
         /// <summary>
-        /// Stays null until the first column click, then is sized to the column count at that
-        /// moment. Columns added later have no entry.
+        /// Stays null until the first column click, then grows to the column count at each click.
         /// </summary>
         private bool?[] sortDirection ;
 
@@ -187,8 +186,8 @@ namespace PDA_bralenex.Controls
                     this.SetHeaderImage(i, -1, Position.rigth);
                 }
 
-                if (this.sortDirection == null)
-                    this.sortDirection = new bool?[Columns.Count];
+                if (this.sortDirection == null || this.sortDirection.Length < Columns.Count)
+                    Array.Resize(ref this.sortDirection, Columns.Count);
                 BeginUpdate();
 
                 // The stored value false shows image 1 (up) and true shows image 0 (down). The
@@ -255,6 +254,7 @@ namespace PDA_bralenex.Controls
             lpItem.pszText = System.Runtime.InteropServices.Marshal.StringToBSTR(this.Columns[columnIndex].Text);
 
             SendMessage(hWndHeader, HDM_SETITEM, (IntPtr)columnIndex, ref lpItem);
+            System.Runtime.InteropServices.Marshal.FreeBSTR(lpItem.pszText);
 
         }
     }

@@ -148,25 +148,31 @@ END
 
             DbDataReader rd = db.ExecuteReader(query, parametros.ToArray());
             List<String[]> result = new List<String[]>();
-            while (rd.Read())
+            try
             {
-                // Columns are copied by position in table order. Column 8 must be a float column;
-                // it is formatted as currency in the device culture.
-                result.Add(new String[] {
-                    rd[0].ToString()
-                    ,rd[1].ToString()
-                    ,rd[2].ToString()
-                    ,rd[3].ToString()
-                    ,rd[4].ToString()
-                    ,rd[5].ToString()
-                    ,rd[6].ToString()
-                    ,rd[7].ToString()
-                    ,((Double)rd[8]).ToString("C")
-                    ,rd[9].ToString()
-                    ,rd[10].ToString()
-                });
+                while (rd.Read())
+                {
+                    // Columns are copied by position in table order. Column 8 must be a float column;
+                    // it is formatted as currency in the device culture.
+                    result.Add(new String[] {
+                        rd[0].ToString()
+                        ,rd[1].ToString()
+                        ,rd[2].ToString()
+                        ,rd[3].ToString()
+                        ,rd[4].ToString()
+                        ,rd[5].ToString()
+                        ,rd[6].ToString()
+                        ,rd[7].ToString()
+                        ,((Double)rd[8]).ToString("C")
+                        ,rd[9].ToString()
+                        ,rd[10].ToString()
+                    });
+                }
             }
-            rd.Close();
+            finally
+            {
+                rd.Close();
+            }
             return result;
         }
 
