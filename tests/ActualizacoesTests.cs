@@ -1,9 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Windows.Forms;
 using Mono.Data.Sqlite;
 using PDA_bralenex.AcessoDados;
 using PDA_bralenex.Torratec;
@@ -61,7 +63,40 @@ namespace Tests
             Assert.Equal(4, servico.VersaoBD());
             Assert.Equal(4, servico.pesquisa("TODOS", "TODOS", "TODOS", "TODOS", "TODOS", null, true).Count);
             Assert.Contains("Lisinopril", servico.ler_DCI("TODOS", "TODOS", "TODOS", "TODOS"));
+            Assert.Contains("Analgésicos", servico.ler_SGF("TODOS", "TODOS", "TODOS", "TODOS"));
             Assert.False(a.NovaVersao());
+            // With nothing newer, download hands its connection back; else the third call waits for one.
+            for (int i = 0; i < 3; i++) a.download();
+            Assert.False(a.NovaVersao());
+        }
+
+        [Fact]
+        public void UpdateDataMenu_KeepsEveryValueForClear()
+        {
+            ComServidor();
+            File.WriteAllText(Path.Combine(_dados, "bd.txt"), "4\nI6;Respiratorio;Broncodilatadores;Salbutamol;100 mcg;Inalador;1 un;Delta;3,20;37%;441\n");
+            PDA_bralenexTests.ComDados();
+            PesquisaForm pf = new PesquisaForm();
+            pf.Show();
+            ComboBox grupo = PDA_bralenexTests.Campo<ComboBox>(pf, "comboBoxFarmacoterapeutico");
+            ComboBox subGrupo = PDA_bralenexTests.Campo<ComboBox>(pf, "comboBoxSubFarmacoterapeutico");
+            grupo.SelectedIndex = 1;
+
+            // Answers Yes, then OK, to the update's message boxes.
+            System.Windows.Forms.Timer responder = new System.Windows.Forms.Timer { Interval = 100 };
+            responder.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    f.DialogResult = DialogResult.Yes;
+            };
+            responder.Start();
+            PDA_bralenexTests.Campo<MenuItem>(pf, "menuItemActualizar").PerformClick();
+            responder.Dispose();
+            Assert.Equal(new[] { "TODOS", "Anti-hipertensores" }, PDA_bralenexTests.Itens(subGrupo));
+
+            PDA_bralenexTests.Clicar(PDA_bralenexTests.Campo<Control>(pf, "imageButtonLimpar"));
+            Assert.Equal(5, PDA_bralenexTests.Itens(subGrupo).Length); // TODOS and the four sub-groups
+            pf.Dispose();
         }
 
         [Fact]

@@ -56,7 +56,7 @@ namespace Tests
             return new ServicoBD();
         }
 
-        static ServicoBD ComDados()
+        internal static ServicoBD ComDados()
         {
             ServicoBD servico = new ServicoBD();
             string ficheiro = Path.GetTempFileName();
@@ -65,17 +65,17 @@ namespace Tests
             return servico;
         }
 
-        static T Campo<T>(object o, string nome)
+        internal static T Campo<T>(object o, string nome)
         {
             return (T)o.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
-        static void Clicar(Control c)
+        internal static void Clicar(Control c)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
-        static string[] Itens(ComboBox cb)
+        internal static string[] Itens(ComboBox cb)
         {
             return cb.Items.Cast<object>().Select(o => o.ToString()).ToArray();
         }
@@ -121,6 +121,15 @@ namespace Tests
             Assert.Equal("Pesquisa - 2 registos", titulo.Text);
             Assert.Equal(new[] { "Lisinopril", "Lisinopril" }, Coluna(lista, 1));
             Assert.Equal(Dados.COR_BASE, lista.Items[0].BackColor);
+            // The heading paints without disposing the Graphics it is given.
+            using (Bitmap b = new Bitmap(100, 20))
+            using (Graphics g = Graphics.FromImage(b))
+            {
+                MethodInfo onPaint = typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance);
+                onPaint.Invoke(titulo, new object[] { new PaintEventArgs(g, titulo.ClientRectangle) });
+                onPaint.Invoke(titulo, new object[] { new PaintEventArgs(g, titulo.ClientRectangle) });
+                g.Clear(Color.White);
+            }
 
             // Sort: by pack size's leading number, then price, the direction alternating.
             MethodInfo onColumnClick = typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -134,6 +143,7 @@ namespace Tests
             // Details: enabled with a selection, and opens DetalheForm.
             MenuItem detalhes = Campo<MenuItem>(pf, "menuItemDetalhes");
             Assert.False(detalhes.Enabled);
+            Assert.False(Campo<MenuItem>(pf, "menuItem1").Enabled);
             lista.Items[0].Selected = true;
             Assert.True(detalhes.Enabled);
             detalhes.PerformClick();
