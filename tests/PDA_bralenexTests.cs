@@ -121,7 +121,7 @@ namespace Tests
             Assert.Equal("Pesquisa - 2 registos", titulo.Text);
             Assert.Equal(new[] { "Lisinopril", "Lisinopril" }, Coluna(lista, 1));
             Assert.Equal(Dados.COR_BASE, lista.Items[0].BackColor);
-            // The heading paints without disposing the Graphics it is given.
+            // The heading paints without disposing the Graphics it is given (one of the two calls only cues a repaint).
             using (Bitmap b = new Bitmap(100, 20))
             using (Graphics g = Graphics.FromImage(b))
             {
