@@ -259,7 +259,7 @@ namespace Tests
 
             using (DetalheForm detalhe = new DetalheForm(dados.m_dtCSV.Rows[1]))
             {
-                DRARALOR.Windows.Forms.AtributoValorControl painel = Campo<DRARALOR.Windows.Forms.AtributoValorControl>(detalhe, "panel1");
+                DRARALOR.Windows.Forms.AtributoValorControl painel = Campo<DRARALOR.Windows.Forms.AtributoValorControl>(detalhe, "panelDetalhe");
                 Assert.Equal(new[] { "SNC", "Analgésicos", "Paracetamol", "1 g", "Comprimido", "10 un", "Beta", "3,10", "112" },
                     painel.Linhas.Select(l => l.Valor));
             }

@@ -19,7 +19,7 @@ namespace PDA_bralenex.Torratec
 		public DetalheForm(System.Data.DataRow row)
 		{
 			InitializeComponent();
-            this.panel1.DivisaoVertical = 130;
+            this.panelDetalhe.DivisaoVertical = 130;
             
 
             System.Collections.Generic.List<LinhaAtributoValor> list = new System.Collections.Generic.List<LinhaAtributoValor>();
@@ -32,9 +32,9 @@ namespace PDA_bralenex.Torratec
             list.Add(new LinhaAtributoValor("Titular de AIM:", row[7].ToString()));
             list.Add(new LinhaAtributoValor("Preço Embalagem (€):", row[8].ToString()));
             list.Add(new LinhaAtributoValor("N.º Registo:", row[10].ToString()));
-            this.panel1.Linhas = list;
+            this.panelDetalhe.Linhas = list;
             // The Voltar menu starts disabled and is enabled by the first paint of the panel.
-            this.panel1.Paint += new PaintEventHandler(panel1_Paint);
+            this.panelDetalhe.Paint += new PaintEventHandler(panelDetalhe_Paint);
         }
 
 
@@ -46,7 +46,7 @@ namespace PDA_bralenex.Torratec
         public DetalheForm(string[] row)
         {
             InitializeComponent();
-            this.panel1.DivisaoVertical = 100;
+            this.panelDetalhe.DivisaoVertical = 100;
 
 
             System.Collections.Generic.List<LinhaAtributoValor> list = new System.Collections.Generic.List<LinhaAtributoValor>();
@@ -61,25 +61,25 @@ namespace PDA_bralenex.Torratec
             Double aux = Double.Parse(row[9])*100;
             list.Add(new LinhaAtributoValor("Taxa de Compart.:", aux.ToString() + "%"));
             list.Add(new LinhaAtributoValor("N.º Registo:", row[10]));
-            this.panel1.Linhas = list;
-            this.panel1.Paint += new PaintEventHandler(panel1_Paint);
+            this.panelDetalhe.Linhas = list;
+            this.panelDetalhe.Paint += new PaintEventHandler(panelDetalhe_Paint);
         }
 
-        void panel1_Paint(object sender, PaintEventArgs e)
+        void panelDetalhe_Paint(object sender, PaintEventArgs e)
         {
-            this.menuItem1.Enabled = true;
+            this.menuItemVoltar.Enabled = true;
         }
 
-        private void pictureBox3_Click_1(object sender, System.EventArgs e)
+        private void pictureBoxVoltar_Click_1(object sender, System.EventArgs e)
         {
         }
 
-        private void pictureBox3_Click(object sender, System.EventArgs e)
+        private void pictureBoxVoltar_Click(object sender, System.EventArgs e)
         {
             this.Close();
         }
 
-        private void pictureBox3_Click_2(object sender, System.EventArgs e)
+        private void pictureBoxVoltar_Click_2(object sender, System.EventArgs e)
         {
             this.Close();
         }
@@ -87,7 +87,7 @@ namespace PDA_bralenex.Torratec
 		/// <summary>
 		/// The Left key closes the form, in the same way as Voltar.
 		/// </summary>
-		private void Form3_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void DetalheForm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			switch (e.KeyCode)
 			{
@@ -114,8 +114,8 @@ namespace PDA_bralenex.Torratec
         #endregion
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.MainMenu mainMenu1;
-        private System.Windows.Forms.PictureBox pictureBox3;
-        private System.Windows.Forms.MenuItem menuItem1;
+        private System.Windows.Forms.PictureBox pictureBoxVoltar;
+        private System.Windows.Forms.MenuItem menuItemVoltar;
         #region Windows Form Designer generated code
 
 
@@ -127,41 +127,41 @@ namespace PDA_bralenex.Torratec
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DetalheForm));
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
-            this.pictureBox3 = new System.Windows.Forms.PictureBox();
-            this.panel1 = new DRARALOR.Windows.Forms.AtributoValorControl();
+            this.menuItemVoltar = new System.Windows.Forms.MenuItem();
+            this.pictureBoxVoltar = new System.Windows.Forms.PictureBox();
+            this.panelDetalhe = new DRARALOR.Windows.Forms.AtributoValorControl();
             this.SuspendLayout();
             // 
             // mainMenu1
             // 
-            this.mainMenu1.MenuItems.Add(this.menuItem1);
+            this.mainMenu1.MenuItems.Add(this.menuItemVoltar);
             // 
-            // menuItem1
+            // menuItemVoltar
             // 
-            this.menuItem1.Enabled = false;
-            this.menuItem1.Text = "Voltar";
-            this.menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+            this.menuItemVoltar.Enabled = false;
+            this.menuItemVoltar.Text = "Voltar";
+            this.menuItemVoltar.Click += new System.EventHandler(this.menuItemVoltar_Click);
             // 
-            // pictureBox3
+            // pictureBoxVoltar
             // 
-            this.pictureBox3.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox3.Image")));
-            this.pictureBox3.Location = new System.Drawing.Point(3, 0);
-            this.pictureBox3.Name = "pictureBox3";
-            this.pictureBox3.Size = new System.Drawing.Size(48, 48);
-            this.pictureBox3.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
-            this.pictureBox3.Click += new System.EventHandler(this.pictureBox3_Click_2);
+            this.pictureBoxVoltar.Image = ((System.Drawing.Image)(resources.GetObject("pictureBoxVoltar.Image")));
+            this.pictureBoxVoltar.Location = new System.Drawing.Point(3, 0);
+            this.pictureBoxVoltar.Name = "pictureBoxVoltar";
+            this.pictureBoxVoltar.Size = new System.Drawing.Size(48, 48);
+            this.pictureBoxVoltar.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+            this.pictureBoxVoltar.Click += new System.EventHandler(this.pictureBoxVoltar_Click_2);
             // 
-            // panel1
+            // panelDetalhe
             // 
-            this.panel1.AtributoFont = new System.Drawing.Font("Tahoma", 7F, System.Drawing.FontStyle.Bold);
-            this.panel1.AutoScroll = true;
-            this.panel1.BackColor = System.Drawing.Color.White;
-            this.panel1.CorEsquerda = System.Drawing.Color.FromArgb(121, 19, 81);
-            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel1.Location = new System.Drawing.Point(0, 0);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(240, 268);
-            this.panel1.TabIndex = 0;
+            this.panelDetalhe.AtributoFont = new System.Drawing.Font("Tahoma", 7F, System.Drawing.FontStyle.Bold);
+            this.panelDetalhe.AutoScroll = true;
+            this.panelDetalhe.BackColor = System.Drawing.Color.White;
+            this.panelDetalhe.CorEsquerda = System.Drawing.Color.FromArgb(121, 19, 81);
+            this.panelDetalhe.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panelDetalhe.Location = new System.Drawing.Point(0, 0);
+            this.panelDetalhe.Name = "panelDetalhe";
+            this.panelDetalhe.Size = new System.Drawing.Size(240, 268);
+            this.panelDetalhe.TabIndex = 0;
             // 
             // DetalheForm
             // 
@@ -169,22 +169,22 @@ namespace PDA_bralenex.Torratec
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(240, 268);
-            this.Controls.Add(this.panel1);
-            this.Controls.Add(this.pictureBox3);
+            this.Controls.Add(this.panelDetalhe);
+            this.Controls.Add(this.pictureBoxVoltar);
             this.Menu = this.mainMenu1;
             this.MinimizeBox = false;
             this.Name = "DetalheForm";
             this.Text = "Detalhes";
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Form3_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.DetalheForm_KeyDown);
             this.ResumeLayout(false);
 
         }
 
         #endregion
 
-        private DRARALOR.Windows.Forms.AtributoValorControl panel1;
+        private DRARALOR.Windows.Forms.AtributoValorControl panelDetalhe;
 
-        private void menuItem1_Click(object sender, EventArgs e)
+        private void menuItemVoltar_Click(object sender, EventArgs e)
         {
             this.Close();
         }
