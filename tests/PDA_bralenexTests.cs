@@ -102,7 +102,7 @@ namespace Tests
             ComboBox dci = Campo<ComboBox>(pf, "comboBoxDCI");
             ComboBox forma = Campo<ComboBox>(pf, "comboBoxFormaFarmaceutica");
             CListView lista = Campo<CListView>(pf, "listView1");
-            Control titulo = Campo<Control>(pf, "label1");
+            Control titulo = Campo<Control>(pf, "labelTitulo");
 
             // Start: every list filled, TODOS first.
             Assert.Equal(new[] { "TODOS", "Cardiovascular", "Digestivo", "SNC" }, Itens(grupo));
@@ -143,7 +143,7 @@ namespace Tests
             // Details: enabled with a selection, and opens DetalheForm.
             MenuItem detalhes = Campo<MenuItem>(pf, "menuItemDetalhes");
             Assert.False(detalhes.Enabled);
-            Assert.False(Campo<MenuItem>(pf, "menuItem1").Enabled);
+            Assert.False(Campo<MenuItem>(pf, "menuItemDetalhesContexto").Enabled);
             lista.Items[0].Selected = true;
             Assert.True(detalhes.Enabled);
             detalhes.PerformClick();
@@ -159,8 +159,8 @@ namespace Tests
             Assert.Empty(lista.Items);
 
             // Fold and unfold the filter panel.
-            PictureBox seta = Campo<PictureBox>(pf, "pictureBox1");
-            Panel painel = Campo<Panel>(pf, "panel1");
+            PictureBox seta = Campo<PictureBox>(pf, "pictureBoxSeta");
+            Panel painel = Campo<Panel>(pf, "panelPesquisa");
             int altura = painel.Height;
             Image imagem = seta.Image;
             Clicar(seta);
@@ -183,7 +183,7 @@ namespace Tests
         [Fact]
         public void MenuAcerca_ShowsNameAndVersion_OKCloses()
         {
-            AboutForm acerca = AbrirPeloMenu<AboutForm>("menuItem3");
+            AboutForm acerca = AbrirPeloMenu<AboutForm>("menuItemAcerca");
             Assert.Equal("Guia dos Genéricos", Campo<Label>(acerca, "labelNome").Text);
             Assert.Equal("Versão " + typeof(AboutForm).Assembly.GetName().Version, Campo<Label>(acerca, "labelVersao").Text);
             Campo<MenuItem>(acerca, "menuItemOK").PerformClick();
@@ -202,7 +202,7 @@ namespace Tests
         [Fact]
         public void MenuSair_ClosesTheSearchWindow()
         {
-            Assert.Null(AbrirPeloMenu<PesquisaForm>("menuItem7"));
+            Assert.Null(AbrirPeloMenu<PesquisaForm>("menuItemSair"));
         }
 
         [Fact]

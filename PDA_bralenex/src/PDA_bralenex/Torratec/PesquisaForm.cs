@@ -16,25 +16,25 @@ namespace PDA_bralenex.Torratec
 
         #region Windows Form Désigner generated Var.
         private System.Windows.Forms.MainMenu mainMenu1;
-        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.PictureBox pictureBoxSeta;
         private System.Windows.Forms.ComboBox comboBoxFarmacoterapeutico;
         private System.Windows.Forms.MenuItem menuItemDetalhes;
-        private System.Windows.Forms.Panel panel1;
-        private TransparentLabel label1;
+        private System.Windows.Forms.Panel panelPesquisa;
+        private TransparentLabel labelTitulo;
         private System.Windows.Forms.ComboBox comboBoxSubFarmacoterapeutico;
         private TransparentLabel label2;
         private TransparentLabel label3;
-        private System.Windows.Forms.MenuItem menuItem2;
-        private System.Windows.Forms.MenuItem menuItem7;
+        private System.Windows.Forms.MenuItem menuItemMenu;
+        private System.Windows.Forms.MenuItem menuItemSair;
         private System.Windows.Forms.Panel panelResultados;
-        private System.Windows.Forms.MenuItem menuItem3;
-        private System.Windows.Forms.MenuItem menuItem4;
+        private System.Windows.Forms.MenuItem menuItemAcerca;
+        private System.Windows.Forms.MenuItem menuItemSeparador2;
         private System.Windows.Forms.ComboBox comboBoxDCI;
         private System.Windows.Forms.ComboBox comboBoxDosagem;
         private TransparentLabel label4;
         private System.Windows.Forms.ComboBox comboBoxEmpresa;
         private TransparentLabel label5;
-        private System.Windows.Forms.PictureBox pictureBox2;
+        private System.Windows.Forms.PictureBox pictureBoxFundo;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
         private System.Windows.Forms.ColumnHeader columnHeader3;
@@ -42,14 +42,14 @@ namespace PDA_bralenex.Torratec
         private System.Windows.Forms.ComboBox comboBoxFormaFarmaceutica;
         private TransparentLabel transparentLabel1;
         private System.Windows.Forms.ContextMenu contextMenu1;
-        private System.Windows.Forms.MenuItem menuItem1;
+        private System.Windows.Forms.MenuItem menuItemDetalhesContexto;
         private PDA_bralenex.Controls.CListView listView1;
         private ImageButtonProject.ImageButton imageButtonLimpar;
         private ImageButtonProject.ImageButton buttonPesquisar;
         private System.Windows.Forms.MenuItem menuItemAjuda;
         private System.Windows.Forms.MenuItem menuItemActualizar;
         private System.Windows.Forms.MenuItem menuItemActualizarSoftware;
-        private System.Windows.Forms.MenuItem menuItem5;
+        private System.Windows.Forms.MenuItem menuItemSeparador1;
         private ServicoBD _servicoBD;
         #endregion
 
@@ -177,18 +177,18 @@ namespace PDA_bralenex.Torratec
         {
             using (new WaitCursor(true)) preencherCamposPesquisa(sender as ComboBox);
         }
-        private void pictureBox1_Click(object sender, System.EventArgs e)
+        private void pictureBoxSeta_Click(object sender, System.EventArgs e)
         {
             int mult = (Screen.PrimaryScreen.Bounds.Width > 320) ? 2 : 1;
-            pictureBox1.Image = up ? PDA_bralenex.Properties.Resources.imgDown : PDA_bralenex.Properties.Resources.imgUp;
+            pictureBoxSeta.Image = up ? PDA_bralenex.Properties.Resources.imgDown : PDA_bralenex.Properties.Resources.imgUp;
             up = !up;
 
-            if (panel1.Height == 20 * mult) {
-                panel1.Height = 150 * mult;
+            if (panelPesquisa.Height == 20 * mult) {
+                panelPesquisa.Height = 150 * mult;
                 listView1.Location = new Point(listView1.Location.X, listView1.Location.Y + (80 * mult));
                 listView1.Size = new Size(listView1.Size.Width, listView1.Size.Height - 80);
             } else {
-                panel1.Height = 20 * mult;
+                panelPesquisa.Height = 20 * mult;
                 listView1.Location = new Point(listView1.Location.X, listView1.Location.Y - (80 * mult));
                 listView1.Size = new Size(listView1.Size.Width, listView1.Size.Height + 80);
             }
@@ -198,7 +198,7 @@ namespace PDA_bralenex.Torratec
             listView1.EndUpdate();
         }
 
-        private void menuItem7_Click(object sender, System.EventArgs e)
+        private void menuItemSair_Click(object sender, System.EventArgs e)
         {
             Application.Exit();
         }
@@ -208,7 +208,7 @@ namespace PDA_bralenex.Torratec
             using (new WaitCursor(true)) new DetalheForm(dataRowSeleccionada()).Show();
         }
 
-        private void menuItem3_Click_1(object sender, System.EventArgs e)
+        private void menuItemAcerca_Click(object sender, System.EventArgs e)
         {
             using (new WaitCursor(true)) new AboutForm().Show();
         }
@@ -233,15 +233,15 @@ namespace PDA_bralenex.Torratec
 
             switch (nomeCampo)
             {
-                case "comboBox1":
+                case "comboBoxFarmacoterapeutico":
                     return _servicoBD.ler_GF(lerValor("SUBGRUPO FARMACOTERAPÊUTICO"), lerValor("DCI/GENÉRICO"), lerValor("FORMA FARMACÊUTICA"), lerValor("DOSAGEM"));
-                case "comboBox2":
+                case "comboBoxSubFarmacoterapeutico":
                     return _servicoBD.ler_SGF(lerValor("GRUPO FARMACOTERAPÊUTICO"), lerValor("DCI/GENÉRICO"), lerValor("FORMA FARMACÊUTICA"), lerValor("DOSAGEM"));
-                case "comboBox3":
+                case "comboBoxDCI":
                     return _servicoBD.ler_DCI(lerValor("GRUPO FARMACOTERAPÊUTICO"), lerValor("SUBGRUPO FARMACOTERAPÊUTICO"), lerValor("FORMA FARMACÊUTICA"), lerValor("DOSAGEM"));
-                case "comboBox4":
+                case "comboBoxDosagem":
                     return _servicoBD.ler_D(lerValor("GRUPO FARMACOTERAPÊUTICO"), lerValor("SUBGRUPO FARMACOTERAPÊUTICO"), lerValor("DCI/GENÉRICO"), lerValor("FORMA FARMACÊUTICA"));
-                case "comboBox5":
+                case "comboBoxFormaFarmaceutica":
                     return _servicoBD.ler_FF(lerValor("GRUPO FARMACOTERAPÊUTICO"), lerValor("SUBGRUPO FARMACOTERAPÊUTICO"), lerValor("DCI/GENÉRICO"), lerValor("DOSAGEM"));
                 
             }
@@ -380,8 +380,8 @@ namespace PDA_bralenex.Torratec
 
             listView1.EndUpdate();
 
-            label1.Text = "Pesquisa - " +(listView1.Items.Count).ToString() + " registos";
-            label1.Refresh();
+            labelTitulo.Text = "Pesquisa - " +(listView1.Items.Count).ToString() + " registos";
+            labelTitulo.Refresh();
         }
 
         private void buttonPesquisar_Click(object sender, System.EventArgs e)
@@ -427,8 +427,8 @@ namespace PDA_bralenex.Torratec
 
                 listView1.EndUpdate();
 
-                label1.Text = "Pesquisar";
-                label1.Refresh();
+                labelTitulo.Text = "Pesquisar";
+                labelTitulo.Refresh();
             }
         }
 
@@ -520,15 +520,15 @@ namespace PDA_bralenex.Torratec
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(PesquisaForm));
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.menuItemDetalhes = new System.Windows.Forms.MenuItem();
-            this.menuItem2 = new System.Windows.Forms.MenuItem();
-            this.menuItem3 = new System.Windows.Forms.MenuItem();
+            this.menuItemMenu = new System.Windows.Forms.MenuItem();
+            this.menuItemAcerca = new System.Windows.Forms.MenuItem();
             this.menuItemAjuda = new System.Windows.Forms.MenuItem();
             this.menuItemActualizarSoftware = new System.Windows.Forms.MenuItem();
             this.menuItemActualizar = new System.Windows.Forms.MenuItem();
-            this.menuItem4 = new System.Windows.Forms.MenuItem();
-            this.menuItem7 = new System.Windows.Forms.MenuItem();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.menuItemSeparador2 = new System.Windows.Forms.MenuItem();
+            this.menuItemSair = new System.Windows.Forms.MenuItem();
+            this.pictureBoxSeta = new System.Windows.Forms.PictureBox();
+            this.panelPesquisa = new System.Windows.Forms.Panel();
             this.buttonPesquisar = new ImageButtonProject.ImageButton();
             this.imageButtonLimpar = new ImageButtonProject.ImageButton();
             this.comboBoxDosagem = new System.Windows.Forms.ComboBox();
@@ -541,25 +541,25 @@ namespace PDA_bralenex.Torratec
             this.comboBoxFarmacoterapeutico = new System.Windows.Forms.ComboBox();
             this.label3 = new TransparentLabel();
             this.label2 = new TransparentLabel();
-            this.label1 = new TransparentLabel();
-            this.pictureBox2 = new System.Windows.Forms.PictureBox();
+            this.labelTitulo = new TransparentLabel();
+            this.pictureBoxFundo = new System.Windows.Forms.PictureBox();
             this.panelResultados = new System.Windows.Forms.Panel();
             this.listView1 = new PDA_bralenex.Controls.CListView();
             this.contextMenu1 = new System.Windows.Forms.ContextMenu();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.menuItemDetalhesContexto = new System.Windows.Forms.MenuItem();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
-            this.menuItem5 = new System.Windows.Forms.MenuItem();
-            this.panel1.SuspendLayout();
+            this.menuItemSeparador1 = new System.Windows.Forms.MenuItem();
+            this.panelPesquisa.SuspendLayout();
             this.panelResultados.SuspendLayout();
             this.SuspendLayout();
             // 
             // mainMenu1
             // 
             this.mainMenu1.MenuItems.Add(this.menuItemDetalhes);
-            this.mainMenu1.MenuItems.Add(this.menuItem2);
+            this.mainMenu1.MenuItems.Add(this.menuItemMenu);
             // 
             // menuItemDetalhes
             // 
@@ -567,21 +567,21 @@ namespace PDA_bralenex.Torratec
             this.menuItemDetalhes.Text = "Detalhes";
             this.menuItemDetalhes.Click += new System.EventHandler(this.menuItemDetalhes_Click);
             // 
-            // menuItem2
+            // menuItemMenu
             // 
-            this.menuItem2.MenuItems.Add(this.menuItem3);
-            this.menuItem2.MenuItems.Add(this.menuItem5);
-            this.menuItem2.MenuItems.Add(this.menuItemAjuda);
-            this.menuItem2.MenuItems.Add(this.menuItemActualizarSoftware);
-            this.menuItem2.MenuItems.Add(this.menuItemActualizar);
-            this.menuItem2.MenuItems.Add(this.menuItem4);
-            this.menuItem2.MenuItems.Add(this.menuItem7);
-            this.menuItem2.Text = "Menu";
+            this.menuItemMenu.MenuItems.Add(this.menuItemAcerca);
+            this.menuItemMenu.MenuItems.Add(this.menuItemSeparador1);
+            this.menuItemMenu.MenuItems.Add(this.menuItemAjuda);
+            this.menuItemMenu.MenuItems.Add(this.menuItemActualizarSoftware);
+            this.menuItemMenu.MenuItems.Add(this.menuItemActualizar);
+            this.menuItemMenu.MenuItems.Add(this.menuItemSeparador2);
+            this.menuItemMenu.MenuItems.Add(this.menuItemSair);
+            this.menuItemMenu.Text = "Menu";
             // 
-            // menuItem3
+            // menuItemAcerca
             // 
-            this.menuItem3.Text = "Acerca...";
-            this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click_1);
+            this.menuItemAcerca.Text = "Acerca...";
+            this.menuItemAcerca.Click += new System.EventHandler(this.menuItemAcerca_Click);
             // 
             // menuItemAjuda
             // 
@@ -598,47 +598,47 @@ namespace PDA_bralenex.Torratec
             this.menuItemActualizar.Text = "Actualizar Dados";
             this.menuItemActualizar.Click += new System.EventHandler(this.menuItemActualizar_Click);
             // 
-            // menuItem4
+            // menuItemSeparador2
             // 
-            this.menuItem4.Text = "-";
+            this.menuItemSeparador2.Text = "-";
             // 
-            // menuItem7
+            // menuItemSair
             // 
-            this.menuItem7.Text = "Sair";
-            this.menuItem7.Click += new System.EventHandler(this.menuItem7_Click);
+            this.menuItemSair.Text = "Sair";
+            this.menuItemSair.Click += new System.EventHandler(this.menuItemSair_Click);
             // 
-            // pictureBox1
+            // pictureBoxSeta
             // 
-            this.pictureBox1.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
-            this.pictureBox1.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox1.Image")));
-            this.pictureBox1.Location = new System.Drawing.Point(218, 130);
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new System.Drawing.Size(22, 20);
-            this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
-            this.pictureBox1.Click += new System.EventHandler(this.pictureBox1_Click);
+            this.pictureBoxSeta.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
+            this.pictureBoxSeta.Image = ((System.Drawing.Image)(resources.GetObject("pictureBoxSeta.Image")));
+            this.pictureBoxSeta.Location = new System.Drawing.Point(218, 130);
+            this.pictureBoxSeta.Name = "pictureBoxSeta";
+            this.pictureBoxSeta.Size = new System.Drawing.Size(22, 20);
+            this.pictureBoxSeta.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.pictureBoxSeta.Click += new System.EventHandler(this.pictureBoxSeta_Click);
             // 
-            // panel1
+            // panelPesquisa
             // 
-            this.panel1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(121)))), ((int)(((byte)(19)))), ((int)(((byte)(81)))));
-            this.panel1.Controls.Add(this.buttonPesquisar);
-            this.panel1.Controls.Add(this.imageButtonLimpar);
-            this.panel1.Controls.Add(this.comboBoxDosagem);
-            this.panel1.Controls.Add(this.label5);
-            this.panel1.Controls.Add(this.comboBoxFormaFarmaceutica);
-            this.panel1.Controls.Add(this.comboBoxDCI);
-            this.panel1.Controls.Add(this.transparentLabel1);
-            this.panel1.Controls.Add(this.label4);
-            this.panel1.Controls.Add(this.pictureBox1);
-            this.panel1.Controls.Add(this.comboBoxSubFarmacoterapeutico);
-            this.panel1.Controls.Add(this.comboBoxFarmacoterapeutico);
-            this.panel1.Controls.Add(this.label3);
-            this.panel1.Controls.Add(this.label2);
-            this.panel1.Controls.Add(this.label1);
-            this.panel1.Controls.Add(this.pictureBox2);
-            this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
-            this.panel1.Location = new System.Drawing.Point(0, 0);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(240, 150);
+            this.panelPesquisa.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(121)))), ((int)(((byte)(19)))), ((int)(((byte)(81)))));
+            this.panelPesquisa.Controls.Add(this.buttonPesquisar);
+            this.panelPesquisa.Controls.Add(this.imageButtonLimpar);
+            this.panelPesquisa.Controls.Add(this.comboBoxDosagem);
+            this.panelPesquisa.Controls.Add(this.label5);
+            this.panelPesquisa.Controls.Add(this.comboBoxFormaFarmaceutica);
+            this.panelPesquisa.Controls.Add(this.comboBoxDCI);
+            this.panelPesquisa.Controls.Add(this.transparentLabel1);
+            this.panelPesquisa.Controls.Add(this.label4);
+            this.panelPesquisa.Controls.Add(this.pictureBoxSeta);
+            this.panelPesquisa.Controls.Add(this.comboBoxSubFarmacoterapeutico);
+            this.panelPesquisa.Controls.Add(this.comboBoxFarmacoterapeutico);
+            this.panelPesquisa.Controls.Add(this.label3);
+            this.panelPesquisa.Controls.Add(this.label2);
+            this.panelPesquisa.Controls.Add(this.labelTitulo);
+            this.panelPesquisa.Controls.Add(this.pictureBoxFundo);
+            this.panelPesquisa.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panelPesquisa.Location = new System.Drawing.Point(0, 0);
+            this.panelPesquisa.Name = "panelPesquisa";
+            this.panelPesquisa.Size = new System.Drawing.Size(240, 150);
             // 
             // buttonPesquisar
             // 
@@ -669,7 +669,7 @@ namespace PDA_bralenex.Torratec
             this.comboBoxDosagem.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.comboBoxDosagem.Items.Add("TODOS");
             this.comboBoxDosagem.Location = new System.Drawing.Point(132, 95);
-            this.comboBoxDosagem.Name = "comboBox4";
+            this.comboBoxDosagem.Name = "comboBoxDosagem";
             this.comboBoxDosagem.Size = new System.Drawing.Size(107, 20);
             this.comboBoxDosagem.TabIndex = 3;
             // 
@@ -691,7 +691,7 @@ namespace PDA_bralenex.Torratec
             this.comboBoxFormaFarmaceutica.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.comboBoxFormaFarmaceutica.Items.Add("TODOS");
             this.comboBoxFormaFarmaceutica.Location = new System.Drawing.Point(1, 127);
-            this.comboBoxFormaFarmaceutica.Name = "comboBox5";
+            this.comboBoxFormaFarmaceutica.Name = "comboBoxFormaFarmaceutica";
             this.comboBoxFormaFarmaceutica.Size = new System.Drawing.Size(127, 20);
             this.comboBoxFormaFarmaceutica.TabIndex = 3;
             // 
@@ -700,7 +700,7 @@ namespace PDA_bralenex.Torratec
             this.comboBoxDCI.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.comboBoxDCI.Items.Add("TODOS");
             this.comboBoxDCI.Location = new System.Drawing.Point(1, 95);
-            this.comboBoxDCI.Name = "comboBox3";
+            this.comboBoxDCI.Name = "comboBoxDCI";
             this.comboBoxDCI.Size = new System.Drawing.Size(127, 20);
             this.comboBoxDCI.TabIndex = 3;
             // 
@@ -733,7 +733,7 @@ namespace PDA_bralenex.Torratec
             this.comboBoxSubFarmacoterapeutico.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.comboBoxSubFarmacoterapeutico.Items.Add("TODOS");
             this.comboBoxSubFarmacoterapeutico.Location = new System.Drawing.Point(1, 63);
-            this.comboBoxSubFarmacoterapeutico.Name = "comboBox2";
+            this.comboBoxSubFarmacoterapeutico.Name = "comboBoxSubFarmacoterapeutico";
             this.comboBoxSubFarmacoterapeutico.Size = new System.Drawing.Size(238, 20);
             this.comboBoxSubFarmacoterapeutico.TabIndex = 3;
             // 
@@ -744,7 +744,7 @@ namespace PDA_bralenex.Torratec
             this.comboBoxFarmacoterapeutico.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.comboBoxFarmacoterapeutico.Items.Add("TODOS");
             this.comboBoxFarmacoterapeutico.Location = new System.Drawing.Point(1, 31);
-            this.comboBoxFarmacoterapeutico.Name = "comboBox1";
+            this.comboBoxFarmacoterapeutico.Name = "comboBoxFarmacoterapeutico";
             this.comboBoxFarmacoterapeutico.Size = new System.Drawing.Size(238, 20);
             this.comboBoxFarmacoterapeutico.TabIndex = 3;
             // 
@@ -770,30 +770,30 @@ namespace PDA_bralenex.Torratec
             this.label2.TabIndex = 24;
             this.label2.Text = "Grupo Farmacoterapêutico:";
             // 
-            // label1
+            // labelTitulo
             // 
-            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            this.labelTitulo.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.label1.BackColor = System.Drawing.Color.White;
-            this.label1.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
-            this.label1.ForeColor = System.Drawing.Color.Black;
-            this.label1.Location = new System.Drawing.Point(0, 0);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(240, 20);
-            this.label1.TabIndex = 25;
-            this.label1.Text = "Pesquisar";
-            this.label1.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.labelTitulo.BackColor = System.Drawing.Color.White;
+            this.labelTitulo.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Bold);
+            this.labelTitulo.ForeColor = System.Drawing.Color.Black;
+            this.labelTitulo.Location = new System.Drawing.Point(0, 0);
+            this.labelTitulo.Name = "labelTitulo";
+            this.labelTitulo.Size = new System.Drawing.Size(240, 20);
+            this.labelTitulo.TabIndex = 25;
+            this.labelTitulo.Text = "Pesquisar";
+            this.labelTitulo.TextAlign = System.Drawing.ContentAlignment.TopCenter;
             // 
-            // pictureBox2
+            // pictureBoxFundo
             // 
-            this.pictureBox2.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.pictureBoxFundo.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
                         | System.Windows.Forms.AnchorStyles.Left) 
                         | System.Windows.Forms.AnchorStyles.Right)));
-            this.pictureBox2.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox2.Image")));
-            this.pictureBox2.Location = new System.Drawing.Point(0, 0);
-            this.pictureBox2.Name = "pictureBox2";
-            this.pictureBox2.Size = new System.Drawing.Size(240, 150);
-            this.pictureBox2.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+            this.pictureBoxFundo.Image = ((System.Drawing.Image)(resources.GetObject("pictureBoxFundo.Image")));
+            this.pictureBoxFundo.Location = new System.Drawing.Point(0, 0);
+            this.pictureBoxFundo.Name = "pictureBoxFundo";
+            this.pictureBoxFundo.Size = new System.Drawing.Size(240, 150);
+            this.pictureBoxFundo.SizeMode = System.Windows.Forms.PictureBoxSizeMode.StretchImage;
             // 
             // panelResultados
             // 
@@ -819,13 +819,13 @@ namespace PDA_bralenex.Torratec
             // 
             // contextMenu1
             // 
-            this.contextMenu1.MenuItems.Add(this.menuItem1);
+            this.contextMenu1.MenuItems.Add(this.menuItemDetalhesContexto);
             // 
-            // menuItem1
+            // menuItemDetalhesContexto
             // 
-            this.menuItem1.Enabled = false;
-            this.menuItem1.Text = "Detalhes...";
-            this.menuItem1.Click += new System.EventHandler(this.menuItemDetalhes_Click);
+            this.menuItemDetalhesContexto.Enabled = false;
+            this.menuItemDetalhesContexto.Text = "Detalhes...";
+            this.menuItemDetalhesContexto.Click += new System.EventHandler(this.menuItemDetalhes_Click);
             // 
             // columnHeader1
             // 
@@ -848,9 +848,9 @@ namespace PDA_bralenex.Torratec
             this.columnHeader4.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.columnHeader4.Width = 47;
             // 
-            // menuItem5
+            // menuItemSeparador1
             // 
-            this.menuItem5.Text = "-";
+            this.menuItemSeparador1.Text = "-";
             // 
             // PesquisaForm
             // 
@@ -859,12 +859,12 @@ namespace PDA_bralenex.Torratec
             this.AutoScroll = true;
             this.ClientSize = new System.Drawing.Size(240, 268);
             this.Controls.Add(this.panelResultados);
-            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.panelPesquisa);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Menu = this.mainMenu1;
             this.Name = "PesquisaForm";
             this.Text = "Guia dos Genéricos";
-            this.panel1.ResumeLayout(false);
+            this.panelPesquisa.ResumeLayout(false);
             this.panelResultados.ResumeLayout(false);
             this.ResumeLayout(false);
 
