@@ -118,9 +118,9 @@ namespace PDA_bralenex.AcessoDados
 		
 			req.UserAgent = "WM " + Environment.OSVersion.Version.Major.ToString();
 			HttpWebResponse res = (HttpWebResponse)req.GetResponse();
-			string NDV = res.Headers[Actualizacoes.NDV];
+			string ndv = res.Headers[Actualizacoes.NDV];
 			
-			if (NDV == null)
+			if (ndv == null)
 			{
 				res.Close();
 				return;
@@ -155,7 +155,7 @@ namespace PDA_bralenex.AcessoDados
 			{
 				Actualizar(linha, _servicoBD);
 			}
-			int nsdv = (int)double.Parse(NDV);
+			int nsdv = (int)double.Parse(ndv);
 			_servicoBD.ActualizarVersaoBD(nsdv);
 
 
