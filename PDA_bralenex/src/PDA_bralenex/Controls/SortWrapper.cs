@@ -61,12 +61,12 @@ namespace PDA_bralenex.Controls
 
 			private int compareDecimal(string d1, string d2)
 			{
-				string _d1 = (d1.EndsWith("€")) ?d1.Remove(d1.Length - 2, 2) : d1;
-				string _d2 = (d2.EndsWith("€")) ? d2.Remove(d2.Length - 2, 2): d2;
+				string s1 = (d1.EndsWith("€")) ?d1.Remove(d1.Length - 2, 2) : d1;
+				string s2 = (d2.EndsWith("€")) ? d2.Remove(d2.Length - 2, 2): d2;
 
-				decimal d11 = ParseDecimal(_d1);
-				decimal d22 = ParseDecimal(_d2);
-				return d11.CompareTo(d22) * (ascending ? 1 : -1);
+				decimal dec1 = ParseDecimal(s1);
+				decimal dec2 = ParseDecimal(s2);
+				return dec1.CompareTo(dec2) * (ascending ? 1 : -1);
 			}
 
 			// Compare the items in the selected column. If that is Decimal
