@@ -14,7 +14,7 @@ namespace PDA_bralenex.Torratec
 
         EcraInicial _ecraInicial = new EcraInicial();
 
-        #region Windows Form Désigner generated Var.
+        #region Windows Form Designer generated Var.
         private System.Windows.Forms.MainMenu mainMenu1;
         private System.Windows.Forms.PictureBox pictureBoxSeta;
         private System.Windows.Forms.ComboBox comboBoxFarmacoterapeutico;
@@ -106,7 +106,6 @@ namespace PDA_bralenex.Torratec
             // Required for Windows Form Designer support
             //
             InitializeComponent();
-            Dados dados = new Dados();
             try
             {
                  _servicoBD = new ServicoBD();

@@ -260,9 +260,7 @@ END
             if (!(aux is String))
             {
                 String deviceID = DeviceID.DeviceID.GetDeviceID();
-                StringBuilder sb = new StringBuilder();
-                sb.Append("update Configuracao set DeviceID = @DeviceID");
-                db.ExecuteNonQuery(sb.ToString(), new DbParameter[] { Parametro("@DeviceID", deviceID) });
+                db.ExecuteNonQuery("update Configuracao set DeviceID = @DeviceID", new DbParameter[] { Parametro("@DeviceID", deviceID) });
                 return deviceID;
             }
             return (String)aux;

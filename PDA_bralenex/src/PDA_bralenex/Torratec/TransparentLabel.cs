@@ -50,7 +50,6 @@ namespace PDA_bralenex.Torratec
 
 			Graphics gr = e.Graphics;
 
-			using (Font fontstyle = new Font(FontFamily.GenericMonospace, 10, FontStyle.Regular))
 			using (SolidBrush brush = new SolidBrush(this.ForeColor))
 			using (StringFormat align = getAlign())
 				gr.DrawString(this.Text, this.Font, brush,
